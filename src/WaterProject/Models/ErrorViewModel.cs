@@ -1,0 +1,7 @@
+namespace WaterProject.Models
+{
+    public class ErrorViewModel
+    {
+        public string RequestId { get; set; }
+    }
+}
