@@ -75,7 +75,7 @@ namespace WaterProject.Controllers
 
             TempData["SuccessMessage"] = "تم حفظ التقييمات بنجاح.";
 
-            return RedirectToAction("Login", "Login");
+            return Ok(new { message = "تم حفظ التقييمات بنجاح." });
 
         }
 
