@@ -18,8 +18,8 @@ namespace WaterProject.Controllers
 
         public IActionResult Admin()
         {
-            var nationalId = TempData.Peek("NationalId")?.ToString();
-            var nationaladmin = TempData.Peek("Admin")?.ToString();
+            var nationalId = HttpContext.Session.GetString("NationalId");
+            var nationaladmin = HttpContext.Session.GetString("UserRole");
 
             if (string.IsNullOrEmpty(nationalId) && string.IsNullOrEmpty(nationaladmin))
             {
