@@ -20,6 +20,16 @@ namespace WaterProject.Tests
             new WaterRequest { NationalId = "222", Name = "سالم", Phone = "0592", Village = "الشفا", Status = "مرفوض" });
 
         [Fact]
+        public async Task AdminLogoutEndsTheSession()
+        {
+            using var app = new AppFactory();
+            var client = await Admin(app);
+
+            Assert.Equal("/Login/LoginAdmin", (await client.GetAsync("/Login/LogoutAdmin")).Headers.Location.OriginalString);
+            Assert.Equal("/Login/Login", (await client.GetAsync("/ManageRequests/Admin")).Headers.Location.OriginalString);
+        }
+
+        [Fact]
         public async Task DashboardCountsTheStoredRows()
         {
             using var app = new AppFactory();

@@ -83,18 +83,6 @@ namespace WaterProject.Tests
         }
 
         [Fact]
-        public async Task AdminLogoutEndsTheSession()
-        {
-            using var app = new AppFactory();
-            app.Add(Request("222", "قيد المراجعه", 0));
-            var client = app.Browser();
-            await Post(client, "/Login/Login", ("NationalId", "222"));
-
-            Assert.Equal("/Login/LoginAdmin", (await client.GetAsync("/Login/LogoutAdmin")).Headers.Location.OriginalString);
-            Assert.Equal("/Login/Login", (await client.GetAsync("/Home/Index")).Headers.Location.OriginalString);
-        }
-
-        [Fact]
         public async Task PrivacyAndErrorPagesRender()
         {
             using var app = new AppFactory();
