@@ -6,7 +6,7 @@ namespace WaterProject.Tests
 {
     public class AdminTests
     {
-        private static async Task<HttpClient> Admin(AppFactory app)
+        internal static async Task<HttpClient> Admin(AppFactory app)
         {
             app.Add(new IdentityForm { NationalId = "900", Password = "secret", Role = "Admin" });
             var client = app.Browser();
@@ -79,6 +79,8 @@ namespace WaterProject.Tests
         public async Task QuestionnairesAreAddedEditedAndDeleted()
         {
             using var app = new AppFactory();
+            var anonymous = await Post(app.Browser(), "/Statistic/AddEvaluation", ("Title", "رضا"), ("Questions[0]", "سؤال"));
+            Assert.Equal("/Login/LoginAdmin", anonymous.Headers.Location.OriginalString);
             var client = await Admin(app);
 
             var refused = await Post(client, "/Statistic/AddEvaluation", ("Title", "رضا"), ("Questions[0]", ""));
@@ -93,10 +95,14 @@ namespace WaterProject.Tests
             await Post(client, $"/Statistic/Edit/{id}", ("Title", "رضا العملاء"), ("Questions[0]", "سؤال جديد"));
             Assert.Equal(("رضا العملاء", "سؤال جديد"), app.Db(db => (db.Evaluations.Single().Title, db.Questions.Single().Text)));
 
-            await client.GetAsync($"/Statistic/Delete/{id}");
+            var token = ("__RequestVerificationToken", AppFactory.Token(list));
+            var (stranger, strangerToken) = await app.Stranger("/Statistic/GetAll");
+            Assert.Equal("/Login/LoginAdmin", (await Post(stranger, $"/Statistic/Delete/{id}", strangerToken)).Headers.Location.OriginalString);
+            Assert.Equal(HttpStatusCode.MethodNotAllowed, (await client.GetAsync($"/Statistic/Delete/{id}")).StatusCode);
+            await Post(client, $"/Statistic/Delete/{id}", token);
             Assert.Equal(0, app.Db(db => db.Evaluations.Count() + db.Questions.Count()));
             Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/Statistic/Edit/{id}")).StatusCode);
-            Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/Statistic/Delete/{id}")).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, (await Post(client, $"/Statistic/Delete/{id}", token)).StatusCode);
         }
     }
 }

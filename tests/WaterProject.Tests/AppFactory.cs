@@ -21,6 +21,13 @@ namespace WaterProject.Tests
         public HttpClient Browser() =>
             CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
 
+        // A browser with no login, and the form token of one of its pages.
+        public async Task<(HttpClient, (string, string))> Stranger(string page)
+        {
+            var browser = Browser();
+            return (browser, ("__RequestVerificationToken", Token(await Page(await browser.GetAsync(page)))));
+        }
+
         public T Db<T>(Func<ApplicationDbContext, T> work)
         {
             using var scope = Services.CreateScope();

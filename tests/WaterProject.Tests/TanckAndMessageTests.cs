@@ -10,7 +10,9 @@ namespace WaterProject.Tests
         public async Task TanksAreCreatedRenamedAndDeleted()
         {
             using var app = new AppFactory();
-            var client = app.Browser();
+            var (stranger, strangerToken) = await app.Stranger("/Tanck/Create");
+            Assert.Equal("/Login/LoginAdmin", (await Post(stranger, "/Tanck/Create", strangerToken, ("Name", "خزان 1"))).Headers.Location.OriginalString);
+            var client = await AdminTests.Admin(app);
             var token = ("__RequestVerificationToken", AppFactory.Token(await AppFactory.Page(await client.GetAsync("/Tanck/Create"))));
 
             Assert.Contains("اسم الخزان مطلوب.", await AppFactory.Page(await Post(client, "/Tanck/Create", token, ("Name", ""))));
@@ -37,7 +39,7 @@ namespace WaterProject.Tests
             using var app = new AppFactory();
             var first = new SentMessage { NameOfownerOrder = "أحمد", MessageText = "توصيل الماء", DriverName = "سعيد", SentDate = new DateTime(2026, 12, 1) };
             app.Add(first, new SentMessage { NameOfownerOrder = "سالم", MessageText = "توصيل", DriverName = "فهد", SentDate = new DateTime(2026, 12, 2) });
-            var client = app.Browser();
+            var client = await AdminTests.Admin(app);
 
             var list = await AppFactory.Page(await client.GetAsync("/RetiveSms/GetAllMessages"));
             Assert.Contains("<td>أحمد</td>", list);
@@ -54,12 +56,15 @@ namespace WaterProject.Tests
             Assert.Equal(2, (await Search("")).Length);
 
             var token = ("__RequestVerificationToken", AppFactory.Token(list));
+            var (stranger, strangerToken) = await app.Stranger("/RetiveSms/GetAllMessages");
+            Assert.Equal("/Login/LoginAdmin", (await Post(stranger, "/RetiveSms/EditMessage", strangerToken, ("Id", first.Id.ToString()), ("NameOfownerOrder", "غريب"))).Headers.Location.OriginalString);
             await Post(client, "/RetiveSms/EditMessage", token, ("Id", first.Id.ToString()), ("NameOfownerOrder", "أحمد علي"),
                 ("MessageText", "نص جديد"), ("DriverName", "ماجد"), ("SentDate", "2026-12-03T10:00"));
             var edited = app.Db(db => db.SentMessage.Single(m => m.Id == first.Id));
             Assert.Equal(("أحمد علي", "نص جديد", "ماجد", new DateTime(2026, 12, 3, 10, 0, 0)),
                 (edited.NameOfownerOrder, edited.MessageText, edited.DriverName, edited.SentDate));
 
+            Assert.Equal("/Login/LoginAdmin", (await Post(stranger, "/RetiveSms/DeleteMessage", strangerToken, ("id", first.Id.ToString()))).Headers.Location.OriginalString);
             await Post(client, "/RetiveSms/DeleteMessage", token, ("id", first.Id.ToString()));
             Assert.Equal(new[] { "سالم" }, app.Db(db => db.SentMessage.Select(m => m.NameOfownerOrder).ToArray()));
         }

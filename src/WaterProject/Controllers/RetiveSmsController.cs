@@ -67,6 +67,10 @@ public class RetiveSmsController : Controller
     public async Task<IActionResult> EditMessage(SentMessage updatedMessage)
     {
         ViewBag.UserRole = HttpContext.Session.GetString("UserRole");
+        if (string.IsNullOrEmpty(HttpContext.Session.GetString("UserRole")))
+        {
+            return RedirectToAction("LoginAdmin", "Login");
+        }
         if (!ModelState.IsValid)
         {
             return View(updatedMessage);
@@ -93,6 +97,10 @@ public class RetiveSmsController : Controller
     [ValidateAntiForgeryToken]
     public async Task<IActionResult> DeleteMessage(int id)
     {
+        if (string.IsNullOrEmpty(HttpContext.Session.GetString("UserRole")))
+        {
+            return RedirectToAction("LoginAdmin", "Login");
+        }
         var message = await _context.SentMessage.FirstOrDefaultAsync(m => m.Id == id);
         if (message == null)
         {

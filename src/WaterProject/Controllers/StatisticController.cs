@@ -28,6 +28,10 @@ namespace WaterProject.Controllers
         {
             var userRole = HttpContext.Session.GetString("UserRole");
             ViewBag.UserRole = userRole;
+            if (string.IsNullOrEmpty(userRole))
+            {
+                return RedirectToAction("LoginAdmin", "Login");
+            }
 
             // Check if Questions is null or if the first question is empty
             if (model.Questions == null || !model.Questions.Any() || string.IsNullOrWhiteSpace(model.Questions[0]))
@@ -60,9 +64,16 @@ namespace WaterProject.Controllers
                 .ToList();
             return View(evaluations);
         }
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult Delete(int id)
         {
+            var userRole = HttpContext.Session.GetString("UserRole");
+            if (string.IsNullOrEmpty(userRole))
+            {
+                return RedirectToAction("LoginAdmin", "Login");
+            }
+
             var evaluation = _context.Evaluations
                 .Include(e => e.Questions)
                 .FirstOrDefault(e => e.Id == id);
@@ -111,6 +122,10 @@ namespace WaterProject.Controllers
         {
             var userRole = HttpContext.Session.GetString("UserRole");
             ViewBag.UserRole = userRole;
+            if (string.IsNullOrEmpty(userRole))
+            {
+                return RedirectToAction("LoginAdmin", "Login");
+            }
 
             if (!ModelState.IsValid)
             {

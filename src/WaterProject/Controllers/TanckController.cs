@@ -39,6 +39,10 @@ namespace WaterProject.Controllers
         {
             var userRole = HttpContext.Session.GetString("UserRole");
             ViewBag.UserRole = userRole;
+            if (string.IsNullOrEmpty(userRole))
+            {
+                return RedirectToAction("LoginAdmin", "Login");
+            }
 
             if (ModelState.IsValid)
             {
@@ -71,6 +75,10 @@ namespace WaterProject.Controllers
         {
             var userRole = HttpContext.Session.GetString("UserRole");
             ViewBag.UserRole = userRole;
+            if (string.IsNullOrEmpty(userRole))
+            {
+                return RedirectToAction("LoginAdmin", "Login");
+            }
 
             if (ModelState.IsValid)
             {
@@ -106,6 +114,12 @@ namespace WaterProject.Controllers
         [ValidateAntiForgeryToken]
         public IActionResult DeleteConfirmed(int id)
         {
+            var userRole = HttpContext.Session.GetString("UserRole");
+            if (string.IsNullOrEmpty(userRole))
+            {
+                return RedirectToAction("LoginAdmin", "Login");
+            }
+
             var tanck = _context.Tancks.FirstOrDefault(t => t.Id == id);
             if (tanck != null)
             {
