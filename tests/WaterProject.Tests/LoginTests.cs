@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using System.Net;
 using WaterProject.Models;
 
@@ -29,6 +30,9 @@ namespace WaterProject.Tests
             var home = await AppFactory.Page(await client.GetAsync("/"));
             Assert.Contains("سالم", home);
             Assert.Contains("قيد المراجعه", home);
+
+            app.Db(db => db.WaterRequests.Where(r => r.NationalId == "222").ExecuteDelete());
+            Assert.Equal("/Login/Login", (await client.GetAsync("/")).Headers.Location.OriginalString);
         }
 
         [Fact]

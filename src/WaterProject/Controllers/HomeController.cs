@@ -24,9 +24,9 @@ namespace WaterProject.Controllers
             string nationalId = HttpContext.Session.GetString("NationalId");
             WaterRequest request=_context.WaterRequests.FirstOrDefault(p=>p.NationalId==nationalId);
 
-            if (string.IsNullOrEmpty(nationalId))
+            if (string.IsNullOrEmpty(nationalId) || request == null)
             {
-                // Redirect to login page if session is not set
+                // Redirect to login page if session is not set or its request is gone
                 return RedirectToAction("Login", "Login");
             }
 
