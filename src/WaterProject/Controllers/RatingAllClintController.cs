@@ -35,6 +35,7 @@ namespace WaterProject.Controllers
                       Comment = combined.userAnswer.Comment,
                       SubmittedAt = combined.userAnswer.SubmittedAt
                   })
+              .Distinct()
               .ToList();
 
 
