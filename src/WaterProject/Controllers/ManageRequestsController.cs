@@ -19,9 +19,9 @@ namespace WaterProject.Controllers
         public IActionResult Admin()
         {
             var nationalId = HttpContext.Session.GetString("NationalId");
-            var nationaladmin = HttpContext.Session.GetString("UserRole");
+            var userRole = HttpContext.Session.GetString("UserRole");
 
-            if (string.IsNullOrEmpty(nationalId) && string.IsNullOrEmpty(nationaladmin))
+            if (string.IsNullOrEmpty(nationalId) && string.IsNullOrEmpty(userRole))
             {
                 return RedirectToAction("Login", "Login"); 
             }
