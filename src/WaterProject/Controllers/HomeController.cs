@@ -39,7 +39,7 @@ namespace WaterProject.Controllers
             ViewBag.UserPhone = HttpContext.Session.GetString("UserPhone");
             string status = HttpContext.Session.GetString("Status");
             string deliveryDateStr = HttpContext.Session.GetString("DeliveryDate");
-            DateTime? deliveryDate = !string.IsNullOrEmpty(deliveryDateStr) ? DateTime.Parse(deliveryDateStr) : (DateTime?)null;
+            DateTime? deliveryDate = !string.IsNullOrEmpty(deliveryDateStr) ? DateTime.Parse(deliveryDateStr) : null;
 
             ViewBag.IsSend= request.IsSend;
             ViewBag.Status = status;
