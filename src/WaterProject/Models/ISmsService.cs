@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using WaterProject.Models;
 
 namespace WaterProject.Models
 {
